@@ -77,11 +77,12 @@ public static class LevelScene
         foreach (GameObject spot in gamePlay.parkingArea)
         {
             DriveOnto(gamePlay, spot);
+            Console.WriteLine("HUD distance " + Hud("Distance_mesh"));
             for (int frame = 0; frame < 50 && spot.activeInHierarchy; frame++)
             {
                 Run(0.1f);
             }
-            Console.WriteLine("HUD " + Hud("P_txt") + " | distance " + Hud("Distance_mesh"));
+            Console.WriteLine("HUD " + Hud("P_txt"));
         }
         Run(0.2f);
     }
