@@ -96,6 +96,7 @@ public class GamePlay : MonoBehaviour
 
         if (Input.GetKeyDown(KeyCode.Escape))
         {
+            Time.timeScale = 1;
             Application.LoadLevel("LevelSelection");
         }
     }
@@ -320,8 +321,9 @@ public class GamePlay : MonoBehaviour
     {
         ShowInterstitial();
         Debug.Log("Pause");
-        // A zero time scale also freezes physics and WaitForSeconds coroutines. Retry, Level and
-        // Menu set it back to 1 before loading, because the value survives scene loads.
+        // A zero time scale also freezes physics and WaitForSeconds coroutines. Retry, Level,
+        // Menu and the Escape key set it back to 1 before loading, because the value survives
+        // scene loads.
         Time.timeScale = 0;
         tempObj = new int[] { 3 };
         SetActiveItem(tempObj);
@@ -449,6 +451,12 @@ public class GamePlay : MonoBehaviour
 
     public void levelFailed()
     {
+        // Like LeveComplete, this counts once per play: a level that has already ended stays as
+        // it is.
+        if (GameStart == false)
+        {
+            return;
+        }
         ShowInterstitial();
         GameStart = false;
         tempObj = new int[] { 1 };
@@ -609,6 +617,11 @@ public class GamePlay : MonoBehaviour
         }
 
 
+        // The ad this one replaces is released first.
+        if (interstitial != null)
+        {
+            interstitial.Destroy();
+        }
         interstitial = new InterstitialAd(adUnitId);
 
         interstitial.AdLoaded += HandleInterstitialLoaded;

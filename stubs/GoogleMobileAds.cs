@@ -1,5 +1,6 @@
 // Stand-in for the Google Mobile Ads plug-in (namespace GoogleMobileAds.Api). There is no ad network: an ad
-// loads at once when asked, showing it raises its opened and closed events, and a shown ad is spent.
+// loads at once when asked, showing it raises its opened and closed events, and a shown or destroyed ad is
+// spent.
 using System;
 using System.Collections.Generic;
 
@@ -34,6 +35,11 @@ namespace GoogleMobileAds.Api
         public bool IsLoaded()
         {
             return loaded;
+        }
+
+        public void Destroy()
+        {
+            loaded = false;
         }
 
         public void Show()

@@ -171,6 +171,8 @@ public class JobTests : LevelTest
         Collide();
         LevelScene.Run(1.6f);
         AssertOnlyUI(5, 7);
+        // Two hits on the last life fail the level once.
+        Collide();
         Collide();
         LevelScene.Run(1.6f);
         AssertEndedOn(1, 1000);
@@ -232,11 +234,13 @@ public class JobTests : LevelTest
             Assert.Equal(scene, Application.loadedLevelName);
             Assert.Equal(1, Time.timeScale);
         }
-        LevelScene.Load("Level1");
+        gamePlay = LevelScene.Load("Level1");
         LevelScene.Run(0.1f);
+        gamePlay.Pause();
         Input.Press(KeyCode.Escape);
         LevelScene.Run(0.1f);
         Assert.Equal("LevelSelection", Application.loadedLevelName);
+        Assert.Equal(1, Time.timeScale);
     }
 
     [Fact]
