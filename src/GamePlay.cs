@@ -96,8 +96,7 @@ public class GamePlay : MonoBehaviour
 
         if (Input.GetKeyDown(KeyCode.Escape))
         {
-            Time.timeScale = 1;
-            Application.LoadLevel("LevelSelection");
+            Level();
         }
     }
 
@@ -321,8 +320,8 @@ public class GamePlay : MonoBehaviour
     {
         ShowInterstitial();
         Debug.Log("Pause");
-        // A zero time scale also freezes physics and WaitForSeconds coroutines. Retry, Level,
-        // Menu and the Escape key set it back to 1 before loading, because the value survives
+        // A zero time scale also freezes physics and WaitForSeconds coroutines. Retry, Level (and
+        // so the Escape key) and Menu set it back to 1 before loading, because the value survives
         // scene loads.
         Time.timeScale = 0;
         tempObj = new int[] { 3 };
