@@ -30,7 +30,6 @@ public class GamePlay : MonoBehaviour
     private Image CollisionSprite;
     private Text TargetText;
     private Text PText;
-    private int[] tempObj;
 
     public static GameObject respawnObject;
     public static GameObject parkingBG;
@@ -106,8 +105,7 @@ public class GamePlay : MonoBehaviour
         loadCar();
         loadGameAssets();
         loadConfigure();
-        tempObj = new int[] { 6 };
-        SetActiveItem(tempObj);
+        SetActiveItem(new int[] { 6 });
         // After a 0.01 s wait, 3, 2, 1 and GO each stay for one second, so the car is released
         // about 4 s after start.
         yield return new WaitForSeconds(0.01f);
@@ -124,8 +122,7 @@ public class GamePlay : MonoBehaviour
         GameStart = true;
 
         ShowInterstitial();
-        tempObj = new int[] { 5, 7 };
-        SetActiveItem(tempObj);
+        SetActiveItem(new int[] { 5, 7 });
 
         // A fresh interstitial is requested after showing, so the next break has one loading.
         RequestInterstitial();
@@ -324,16 +321,14 @@ public class GamePlay : MonoBehaviour
         // so the Escape key) and Menu set it back to 1 before loading, because the value survives
         // scene loads.
         Time.timeScale = 0;
-        tempObj = new int[] { 3 };
-        SetActiveItem(tempObj);
+        SetActiveItem(new int[] { 3 });
     }
 
     public void Resume()
     {
         Debug.Log("Resume");
         Time.timeScale = 1;
-        tempObj = new int[] { 5,7};
-        SetActiveItem(tempObj);
+        SetActiveItem(new int[] { 5,7});
         RequestInterstitial();
     }
 
@@ -379,15 +374,12 @@ public class GamePlay : MonoBehaviour
             PlayerPrefs.SetInt("LevelCompleted", levelCompleted + 1);
             if (Application.loadedLevelName == "Level20")
             {
-                tempObj = new int[] { 2 };
-                SetActiveItem(tempObj);
+                SetActiveItem(new int[] { 2 });
             }
             else
             {
-                // new int[1] holds a single 0, so this shows UI[0]. The last level shows UI[2]
-                // instead.
-                tempObj = new int[1];
-                SetActiveItem(tempObj);
+                // Levels before the last show UI[0]; the last shows UI[2] above.
+                SetActiveItem(new int[] { 0 });
             }
             // This runs before the level's score is added below, so thresholds are checked against
             // the total saved by earlier plays.
@@ -437,8 +429,7 @@ public class GamePlay : MonoBehaviour
         ShowInterstitial();
         Players[CarNumber - 1].rigidbody.isKinematic = true;
         GameStart = false;
-        tempObj = new int[] { 4 };
-        SetActiveItem(tempObj);
+        SetActiveItem(new int[] { 4 });
         Text score_txt = GameObject.Find("score_txt").GetComponent<Text>();
         // Time-up scores parked spots only, with no life or time bonus.
         int score = totalParked * 1000;
@@ -458,8 +449,7 @@ public class GamePlay : MonoBehaviour
         }
         ShowInterstitial();
         GameStart = false;
-        tempObj = new int[] { 1 };
-        SetActiveItem(tempObj);
+        SetActiveItem(new int[] { 1 });
         Players[CarNumber - 1].rigidbody.isKinematic = true;
         Text score_txt = GameObject.Find("score_txt").GetComponent<Text>();
         if (life <= 0) 
