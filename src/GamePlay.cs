@@ -185,7 +185,7 @@ public class GamePlay : MonoBehaviour
     public void loadConfigure()
     {
         totalParking = parkingArea.Length;
-        ParkingAreaLeft = totalParking / 1;
+        ParkingAreaLeft = totalParking;
         Debug.Log(totalParking + " " + ParkingAreaLeft);
         onNewTarget();
     }

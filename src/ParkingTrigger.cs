@@ -89,7 +89,7 @@ public class ParkingTrigger : MonoBehaviour
 
     IEnumerator levelComplete()
     {
-        GamePlay.parkingBG.renderer.material.color = new Color32(102, 255, 255, 255); ;
+        GamePlay.parkingBG.renderer.material.color = new Color32(102, 255, 255, 255);
         yield return new WaitForSeconds(1f);
 
         // Moving faster than 0.03 after a stage turns the spot red, clears parked so Update can
@@ -104,7 +104,7 @@ public class ParkingTrigger : MonoBehaviour
             yield break;
         }
 
-        GamePlay.parkingBG.renderer.material.color = new Color32(255, 255,51 , 255); ;
+        GamePlay.parkingBG.renderer.material.color = new Color32(255, 255,51 , 255);
         yield return new WaitForSeconds(1f);
 
         if (PlayerCar.rigidbody.velocity.magnitude > 0.03f)
