@@ -58,7 +58,7 @@ public class GamePlay : MonoBehaviour
     private GameObject player;
     public bool takeLoad = false;
 
-    private bool tembBool;
+    private bool alternate;
     private BannerView bannerView;
     private InterstitialAd interstitial;
     private string admobid;
@@ -200,8 +200,8 @@ public class GamePlay : MonoBehaviour
         for (int i = 0; i < totalParking; i++)
         {
             parkingArea[i].SetActive(false);
-            tembBool = !tembBool;
-            if (tembBool)
+            alternate = !alternate;
+            if (alternate)
             {
                 if (CarNumber == 1)
                 {
@@ -216,7 +216,7 @@ public class GamePlay : MonoBehaviour
         PText.text = life + "  /  P : " + ParkingAreaLeft;
     }
 
-    public void enemyDown()
+    public void spotParked()
     {
         // StartCoroutine runs playAnimation up to its first yield at once, so ParkingAreaLeft is
         // already decremented below and the index points at the next spot.
@@ -293,21 +293,21 @@ public class GamePlay : MonoBehaviour
     {
         if (GameStart == true)
         {
-            float temb = 0;
-            // Every entry in levelTarget is non-zero, so temb is always 180 and the car faces
+            float yawOffset = 0;
+            // Every entry in levelTarget is non-zero, so yawOffset is always 180 and the car faces
             // opposite the respawn point's yaw.
             if (levelTarget[currentlevel-1] == 0)
             {
-                temb = 0;
+                yawOffset = 0;
             }
             else
             {
-                temb = 180;
+                yawOffset = 180;
             }
             // Motion is cleared so the car does not keep its old speed after being moved.
             gameObject.transform.parent.rigidbody.velocity = Vector3.zero;
             gameObject.transform.parent.rigidbody.angularVelocity = Vector3.zero;
-            gameObject.transform.parent.transform.eulerAngles = new Vector3(0, respawnObject.transform.eulerAngles.y+temb, 0);
+            gameObject.transform.parent.transform.eulerAngles = new Vector3(0, respawnObject.transform.eulerAngles.y+yawOffset, 0);
             gameObject.transform.parent.transform.position = new Vector3(respawnObject.transform.position.x, respawnObject.transform.position.y + 2, respawnObject.transform.position.z);
         }
     }

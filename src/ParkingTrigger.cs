@@ -57,7 +57,7 @@ public class ParkingTrigger : MonoBehaviour
                         {
                             Debug.Log("Parked");
                             parked = true;
-                            StartCoroutine(levelComplete());
+                            StartCoroutine(parkingCountdown());
                         }
                     }
                     
@@ -66,9 +66,9 @@ public class ParkingTrigger : MonoBehaviour
         }
     }
     
-    public void OnTriggerEnter(Collider ParkingArea)
+    public void OnTriggerEnter(Collider other)
     {
-        if(ParkingArea.gameObject.tag == "Player")
+        if(other.gameObject.tag == "Player")
         {
             IsinnerCollider = true;
             // parkingBG is the current target's background, as set by GamePlay.
@@ -77,9 +77,9 @@ public class ParkingTrigger : MonoBehaviour
     }
 
 
-    public void OnTriggerExit(Collider ParkingArea)
+    public void OnTriggerExit(Collider other)
     {
-        if (ParkingArea.gameObject.tag == "Player")
+        if (other.gameObject.tag == "Player")
         {
             IsinnerCollider = false;
             GamePlay.parkingBG.renderer.material.color = Color.yellow;
@@ -87,7 +87,7 @@ public class ParkingTrigger : MonoBehaviour
         }
     }
 
-    IEnumerator levelComplete()
+    IEnumerator parkingCountdown()
     {
         GamePlay.parkingBG.renderer.material.color = new Color32(102, 255, 255, 255);
         yield return new WaitForSeconds(1f);
@@ -121,10 +121,10 @@ public class ParkingTrigger : MonoBehaviour
         // Speed is not checked again after the third second.
         yield return new WaitForSeconds(1f);
 
-        parking.enemyDown();
+        parking.spotParked();
         parked = false;
         GamePlay.parkingBG.renderer.material.color = Color.yellow;
-        // enemyDown has already activated the next spot, so this hides the finished one.
+        // spotParked has already activated the next spot, so this hides the finished one.
         transform.parent.gameObject.SetActive(false);
     }
 }
