@@ -80,7 +80,7 @@ public abstract class LevelTest
     }
 }
 
-public class JobTests : LevelTest
+public class LevelFeatures : LevelTest
 {
     [Fact]
     public void StartingALevelSetsItUpAndCountsDownToGo()
